@@ -673,9 +673,8 @@ public class HeroController : MonoBehaviour
 				
 			}
 			
-			 // This block kills the hero only when herohealth.lifeEnd is also set, because the
-			 // life comparison alone does not decide it.
-			 if(GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount>=0)
+			 // As for enemies, death needs both lifecount at or below zero and herohealth.lifeEnd.
+			 if(GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount<=0)
 			  {
 				if(go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("attack") && herohealth.lifeEnd)
 				{
@@ -740,8 +739,8 @@ public class HeroController : MonoBehaviour
 				}
 			}
 			
-			 // Death by a BEnemy likewise also requires herohealth.lifeEnd.
-			 if(GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount>=50)
+			 // Death by a BEnemy likewise needs lifecount at or below zero and herohealth.lifeEnd.
+			 if(GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount<=0)
 			  {
 				if(go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("attack") && herohealth.lifeEnd)
 				{
@@ -886,8 +885,7 @@ public class HeroController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Right kick. The enemies list is scanned a second time with a 2-unit radius in place of the
-	/// BEnemy scan, so the last matching target in that pass decides the facing.
+	/// Right kick. Enemies, BEnemies and police are aimed at as in punchBtn.
 	/// </summary>
 	void kickBtn()
 	
@@ -915,7 +913,7 @@ public class HeroController : MonoBehaviour
 				}
 			  }
 		}
-		foreach(GameObject go in enemies)
+		foreach(GameObject go in benemies)
 		{
 			
 				if(Vector3.Distance(go.transform.position,transform.position) <= 2 && go!=null )
@@ -969,7 +967,7 @@ public class HeroController : MonoBehaviour
 				}
 			  }
 		}
-		foreach(GameObject go in enemies)
+		foreach(GameObject go in benemies)
 		{
 			
 				if(Vector3.Distance(go.transform.position,transform.position) <= 2 && go!=null )
