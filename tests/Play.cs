@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// Plays levels through the example's scene and commands. The game keeps its state in statics,
+/// so each test resets what no code resets, and the tests run one at a time.
+public abstract class Play
+{
+	protected Play()
+	{
+		HeroController.KilledEnemyCount = 0;
+		HeroController.convcount = 0;
+		Time.timeScale = 1;
+		Console.SetError(TextWriter.Null);
+	}
+
+	protected static Game Level(int level, params string[] commands)
+	{
+		Game game = new Game(level);
+		foreach(string command in commands)
+			Assert.DoesNotContain("error", game.Run(command));
+		return game;
+	}
+
+	/// Leaves one attacker in the scene, right beside the body in play.
+	protected static void Alone(Game game, string attacker)
+	{
+		foreach(GameObject go in game.objects.Values.Where(go => go != null && go.name != attacker && (go.tag == "Enemy" || go.tag == "PoliceMan" || go.tag == "BEnemy")))
+			go.SetActive(false);
+		game.objects[attacker].transform.position = game.body.transform.position + new Vector3(1, 0, 0);
+	}
+
+	protected static float Life(Game game)
+	{
+		return game.objects["MainCamera"].GetComponent<herohealth>().lifecount;
+	}
+
+	protected static bool Active(Game game, string name)
+	{
+		return game.objects[name].activeSelf;
+	}
+
+	protected static string Buttons(Game game)
+	{
+		return string.Join(",", Enumerable.Range(0, 15).Where(i => Active(game, "btn" + i)));
+	}
+}
