@@ -59,18 +59,22 @@ public class Game
 		}
 		else if(verb == "start" && name != null)
 		{
-			ControllerColliderHit hit = null;
-			if(words.Length > 2 && (hit = Contact(words[2]) as ControllerColliderHit) == null)
-				return "error: no active " + words[2] + " in the scene";
-			body.GetComponent<HeroController>().StartCoroutine(name, hit);
+			Collider collider = words.Length > 2 ? Collider(words[2]) : null;
+			if(words.Length > 2 && collider == null)
+				return "error: no active " + words[2] + " with a collider in the scene";
+			body.GetComponent<HeroController>().StartCoroutine(name, collider == null ? null : new ControllerColliderHit(collider));
 		}
 		else if((verb == "hit" || verb == "leave" || verb == "touch" || verb == "enter") && name != null)
 		{
-			object contact = verb == "touch" ? Contact(name) : verb == "enter" ? (object)Collider(name) : Collider(name) == null ? null : new Collision(Collider(name));
-			if(contact == null)
-				return "error: no active " + name + " in the scene";
-			string message = verb == "hit" ? "OnCollisionEnter" : verb == "leave" ? "OnCollisionExit" : verb == "touch" ? "OnControllerColliderHit" : "OnTriggerEnter";
-			body.SendMessage(message, contact);
+			Collider collider = Collider(name);
+			if(collider == null)
+				return "error: no active " + name + " with a collider in the scene";
+			if(verb == "hit" || verb == "leave")
+				body.SendMessage(verb == "hit" ? "OnCollisionEnter" : "OnCollisionExit", new Collision(collider));
+			else if(verb == "touch")
+				body.SendMessage("OnControllerColliderHit", new ControllerColliderHit(collider));
+			else
+				body.SendMessage("OnTriggerEnter", collider);
 		}
 		else
 			return "error: unknown command: " + line;
@@ -81,11 +85,6 @@ public class Game
 	private Collider Collider(string name)
 	{
 		return objects.TryGetValue(name, out GameObject go) && go != null && go.activeInHierarchy ? go.GetComponent<Collider>() : null;
-	}
-
-	private ControllerColliderHit Contact(string name)
-	{
-		return Collider(name) == null ? null : new ControllerColliderHit(Collider(name));
 	}
 
 	public string Status()
@@ -177,29 +176,17 @@ public class Game
 		{
 			HeroController hc = go.GetComponent<HeroController>();
 			hc.secondplayerdummy = go == hero ? powered : hero;
-			hc.btns = btns;
-			hc.joysticks = objects["joysticks"];
-			hc.cashbar = objects["cashbar"];
-			hc.pasuebtn = objects["pasuebtn"];
-			hc.bloodscreen = objects["bloodscreen"];
-			hc.mainbar = objects["mainbar"];
+			// Fields named after the scene objects they hold.
+			foreach(string field in new[] { "btns", "joysticks", "cashbar", "pasuebtn", "bloodscreen", "mainbar", "arresteddialouge", "deathmessage", "spotlightred", "bloodparticles", "EyeLasers", "door", "L1", "L2", "plane" })
+				typeof(HeroController).GetField(field).SetValue(hc, objects[field]);
 			hc.KilledEnemies = objects["killstext"].GetComponent<Text>();
 			hc.CashEarned = objects["cashtext"].GetComponent<Text>();
 			hc.BombMessage = objects["bombtext"].GetComponent<Text>();
-			hc.arresteddialouge = objects["arresteddialouge"];
-			hc.deathmessage = objects["deathmessage"];
-			hc.spotlightred = objects["spotlightred"];
-			hc.bloodparticles = prefab;
-			hc.EyeLasers = eyes;
 			hc.wreckedwall1 = objects["wall1"];
 			hc.wreckedwall2 = objects["wall2"];
-			hc.door = door;
 			hc.keycollect = objects["key"];
-			hc.L1 = objects["L1"];
-			hc.L2 = objects["L2"];
 			hc.laserbeam = objects["laser1"];
 			hc.laserbeam2 = objects["laser2"];
-			hc.plane = objects["plane"];
 			hc.newmaterial = new Material { name = "newmaterial" };
 			hc.mainBarPrison = new Sprite { name = "mainBarPrison" };
 			hc.mainBarHulk = new Sprite { name = "mainBarHulk" };
@@ -218,14 +205,12 @@ public class Game
 		foreach(string state in new[] { "punch", "attack1", "attack2", "attack4", "Fly", "Key" })
 			body.GetComponent<Animator>().controller[state] = "Action";
 		HeroController hc = body.GetComponent<HeroController>();
-		GameObject[] limbs = new[] { "rightpunch", "leftpunch", "rightkick", "leftkick" }
-			.Select(limb => Add(limb, "Untagged", body, typeof(CapsuleCollider), typeof(AudioSource))).ToArray();
-		foreach(GameObject limb in limbs)
-			Off<CapsuleCollider>(limb);
-		hc.rightpunch = limbs[0];
-		hc.leftpunch = limbs[1];
-		hc.rightkick = limbs[2];
-		hc.leftkick = limbs[3];
+		foreach(string limb in new[] { "rightpunch", "leftpunch", "rightkick", "leftkick" })
+		{
+			GameObject go = Add(limb, "Untagged", body, typeof(CapsuleCollider), typeof(AudioSource));
+			Off<CapsuleCollider>(go);
+			typeof(HeroController).GetField(limb).SetValue(hc, go);
+		}
 		Add("pointer", "Untagged", body, typeof(LineRenderer));
 		hc.keyused = Add("keyused", "Untagged", body, typeof(CapsuleCollider));
 		hc.keyused1 = Add("keyused1", "Untagged", body);
