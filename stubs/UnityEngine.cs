@@ -67,7 +67,8 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
-			Engine.StopCoroutines();
+			if(!value)
+				Engine.StopCoroutines();
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
@@ -199,10 +200,19 @@ namespace UnityEngine
 		/// Runs the routine to its next yield; a WaitForSeconds counts scaled time.
 		internal void Resume()
 		{
-			if(!routine.MoveNext())
+			try
+			{
+				if(!routine.MoveNext())
+					stopped = true;
+				else
+					wakeAt = Time.now + (routine.Current is WaitForSeconds wait ? wait.seconds : 0);
+			}
+			catch(Exception e)
+			{
+				// As in Unity, a coroutine's exception is logged and ends that coroutine only.
+				Debug.LogError(e);
 				stopped = true;
-			else
-				wakeAt = Time.now + (routine.Current is WaitForSeconds wait ? wait.seconds : 0);
+			}
 		}
 	}
 
