@@ -664,7 +664,7 @@ public class HeroController : MonoBehaviour
 						}
 					}
 					GameObject particles = (GameObject)Instantiate(bloodparticles, new Vector3(transform.position.x, transform.position.y+1, transform.position.z), transform.rotation);
-					Destroy (particles, 1.0f*Time.deltaTime);
+					Destroy (particles, 1.0f);
 
 					go.transform.GetChild(1).GetComponent<AudioSource>().enabled = true;
 					transform.GetComponentInParent<Animator>().SetBool("isidle", false);
