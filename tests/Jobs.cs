@@ -18,9 +18,15 @@ public class Jobs : Play
 		Assert.False(HeroController.isLaseroff);
 		Assert.Equal(3, HeroController.lifeenemylevel4);
 		HeroController.TotalCash = 700;
+		game.Run("press punchBtn");
+		game.Run("hit enemy1");
 		game.Run("press HulkConv");
 		game.Run("wait 1");
 		Assert.Equal(0, HeroController.TotalCash);
+		Assert.Equal(1, HeroController.KilledEnemyCount);
+		Level(7);
+		Assert.Equal(0, HeroController.KilledEnemyCount);
+		Assert.Equal(0, HeroController.convcount);
 	}
 
 	[Fact]

@@ -12,8 +12,6 @@ public abstract class Play
 {
 	protected Play()
 	{
-		HeroController.KilledEnemyCount = 0;
-		HeroController.convcount = 0;
 		Time.timeScale = 1;
 		Console.SetError(TextWriter.Null);
 	}
@@ -21,6 +19,17 @@ public abstract class Play
 	protected static Game Level(int level, params string[] commands)
 	{
 		Game game = new Game(level);
+		foreach(string command in commands)
+			Assert.DoesNotContain("error", game.Run(command));
+		return game;
+	}
+
+	/// Loads the level, gives it kills already made (its load resets them) and runs a frame.
+	protected static Game Level(int level, int kills, params string[] commands)
+	{
+		Game game = Level(level);
+		HeroController.KilledEnemyCount = kills;
+		Engine.RunFrames(1);
 		foreach(string command in commands)
 			Assert.DoesNotContain("error", game.Run(command));
 		return game;

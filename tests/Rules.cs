@@ -27,8 +27,7 @@ public class Rules : Play
 	[InlineData(17, 30, "success")]
 	public void EachLevelsKillGoal(int level, int goal, string shown)
 	{
-		HeroController.KilledEnemyCount = goal - 1;
-		Game game = Level(level, "wait 1.2");
+		Game game = Level(level, goal - 1, "wait 1.2");
 		bool reached() => shown == "inner wall" ? HeroController.isinnerEnemyKilled : Active(game, shown);
 		Assert.False(reached());
 		HeroController.KilledEnemyCount = goal;
@@ -130,8 +129,7 @@ public class Rules : Play
 	[InlineData(17, false, 20, "Untagged")]
 	public void TheWallTagFollowsTheForm(int level, bool powered, int kills, string tag)
 	{
-		HeroController.KilledEnemyCount = kills;
-		Game game = Level(level, powered ? new[] { "press HulkConv", "wait 1" } : new[] { "wait 0.1" });
+		Game game = Level(level, kills, powered ? new[] { "press HulkConv", "wait 1" } : new[] { "wait 0.1" });
 		Assert.Equal(tag, game.objects["wall1"].tag);
 	}
 
@@ -144,8 +142,7 @@ public class Rules : Play
 	[InlineData(true, "L1;L2", "0,1,2,3,6,14")]
 	public void PickupButtonsGoToTheFormsSlot(bool powered, string pickups, string buttons)
 	{
-		HeroController.KilledEnemyCount = 25;
-		Game game = Level(7, powered ? new[] { "press HulkConv", "wait 1" } : new string[0]);
+		Game game = Level(7, 25, powered ? new[] { "press HulkConv", "wait 1" } : new string[0]);
 		game.objects["key"].SetActive(true);
 		foreach(string pickup in pickups.Split(';'))
 			game.Run("touch " + pickup);
@@ -155,8 +152,7 @@ public class Rules : Play
 	[Fact]
 	public void TheKeyButtonMovesWithTheForm()
 	{
-		HeroController.KilledEnemyCount = 10;
-		Game game = Level(4, "touch key");
+		Game game = Level(4, 10, "touch key");
 		Assert.True(Active(game, "keyused"));
 		Assert.Equal("5,7,8,9", Buttons(game));
 		game.Run("press HulkConv");
